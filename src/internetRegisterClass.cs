@@ -1,0 +1,36 @@
+using System;
+
+[Serializable]
+public class internetRegisterClass : UnityEngine.MonoBehaviour
+{
+	private string appName;
+	public internetRegisterClass() {this.appName = string.Empty;}
+	public virtual void Start()
+	{
+	}
+
+	public virtual System.Collections.IEnumerator submitData(string _deviceUniqueID, string _deviceModel, string _appName)
+	{
+		string secretKey = "YOUR_SECRET_KEY";
+		string addUrl = string.Empty;
+		// The server has to hash the same fields in this same order (app name, device id, model,
+		// key) for the check to match.
+		string finalText = _appName + _deviceUniqueID.ToString() + _deviceModel.ToString() + secretKey;
+		string hash = Md5.Md5Sum(finalText);
+		string registerUrl = addUrl + "appName=" + _appName + "&deviceUniqueIdentifier=" + UnityEngine.WWW.EscapeURL(_deviceUniqueID) + "&deviceModel=" + UnityEngine.WWW.EscapeURL(_deviceModel) + "&hash=" + hash;
+		UnityEngine.WWW hs_post = null;
+		hs_post = new UnityEngine.WWW(registerUrl);
+		yield return hs_post;
+		// On error nothing is stored, so the registered flag stays unset and a later call can try
+		// again.
+		if (!string.IsNullOrEmpty(hs_post.error))
+		{
+			yield break;
+		}
+		else
+		{
+			print("Register is done");
+			UnityEngine.PlayerPrefs.SetInt("isRegisteredOnline", 1);
+		}
+	}
+}
