@@ -182,6 +182,11 @@ public partial class inputController : UnityEngine.MonoBehaviour
 		UnityEngine.Application.LoadLevel("Game");
 	}
 
+	public virtual void activeStartButton(bool _state)
+	{
+		startButton.SetActive(_state);
+	}
+
 	public virtual void playSfx(UnityEngine.AudioClip _sfx)
 	{
 		audio.clip = _sfx;
