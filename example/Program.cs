@@ -122,7 +122,7 @@ public static class Scenes
 		make("FreeVersionOnly", "free").AddComponent<disableOnFullVersion>();
 		make("FullVersionOnly", "full").AddComponent<enableOnFullVersion>();
 		make("PlayButton", "button", true).AddComponent<fixButtonPositionOnAllResolutions>();
-		make("MoreGames").AddComponent<moreGamesTap>();
+		make("MoreGames").AddComponent<moreGamesTap>().webpageUrls = Enumerable.Range(1, 6).Select(i => "https://example.com/more-games/" + i).ToArray();
 		foreach (string button in new[] { "__snakeFree", "__snakeFull", "__BTMFREE", "__BTMFULL", "__BrirevoWeb", "__BrirevoFacebook" })
 			make(button, "button", true);
 		make("Register").AddComponent<internetRegisterClass>();

@@ -5,14 +5,14 @@ public class moreGamesTap : UnityEngine.MonoBehaviour
 {
 	private UnityEngine.RaycastHit hitInfo;
 	private UnityEngine.Ray ray;
+	// The pages that openWebpage opens for IDs 1 to 6, in the order of tapManager's cases.
+	public string[] webpageUrls;
 	public moreGamesTap() {}
 	public virtual void Update()
 	{
+		tapManager();
 	}
 
-	/// <summary>
-	/// Nothing in this class calls this method; Update is empty.
-	/// </summary>
 	public virtual void tapManager()
 	{
 		// Uses the same release test as inputController: a released first touch first, then a
@@ -56,5 +56,6 @@ public class moreGamesTap : UnityEngine.MonoBehaviour
 
 	public virtual void openWebpage(int _ID)
 	{
+		UnityEngine.Application.OpenURL(webpageUrls[_ID - 1]);
 	}
 }

@@ -38,6 +38,20 @@ public class MenuTests : SceneTest
 		Assert.Equal(-shift, shiftAt(width, height, -30), 3);
 	}
 
+	[Fact]
+	public void AMoreGamesNameOpensItsOwnPageAndAnythingElseNone ()
+	{
+		Scenes.Open("Menu");
+		tap("__BTMFULL");
+		Assert.Equal("https://example.com/more-games/4", Engine.openedURL);
+		Engine.openedURL = null;
+		tap("PlayButton");
+		Assert.Null(Engine.openedURL);
+		Assert.True(Scenes.Tap("__BrirevoFacebook", true));
+		Scenes.Settle();
+		Assert.Equal("https://example.com/more-games/6", Engine.openedURL);
+	}
+
 	/// Loads the Menu on that screen with the button at x, and returns how far its Start moved it.
 	static float shiftAt (int width, int height, float x)
 	{
