@@ -125,7 +125,7 @@ public static class Scenes
 		make("MoreGames").AddComponent<moreGamesTap>().webpageUrls = Enumerable.Range(1, 6).Select(i => "https://example.com/more-games/" + i).ToArray();
 		foreach (string button in new[] { "__snakeFree", "__snakeFull", "__BTMFREE", "__BTMFULL", "__BrirevoWeb", "__BrirevoFacebook" })
 			make(button, "button", true);
-		make("Register").AddComponent<internetRegisterClass>();
+		make("Register").AddComponent<internetRegisterClass>().addUrl = "http://127.0.0.1:8085/register?";
 	}
 
 	static void game ()

@@ -4,15 +4,17 @@ using System;
 public class internetRegisterClass : UnityEngine.MonoBehaviour
 {
 	private string appName;
+	// The registration server's address, which the request's query is appended to.
+	public string addUrl = string.Empty;
 	public internetRegisterClass() {this.appName = string.Empty;}
 	public virtual void Start()
 	{
+		StartCoroutine_Auto(submitData(UnityEngine.SystemInfo.deviceUniqueIdentifier, UnityEngine.SystemInfo.deviceModel, appName));
 	}
 
 	public virtual System.Collections.IEnumerator submitData(string _deviceUniqueID, string _deviceModel, string _appName)
 	{
 		string secretKey = "YOUR_SECRET_KEY";
-		string addUrl = string.Empty;
 		// The server has to hash the same fields in this same order (app name, device id, model,
 		// key) for the check to match.
 		string finalText = _appName + _deviceUniqueID.ToString() + _deviceModel.ToString() + secretKey;

@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +52,45 @@ public class MenuTests : SceneTest
 		Assert.True(Scenes.Tap("__BrirevoFacebook", true));
 		Scenes.Settle();
 		Assert.Equal("https://example.com/more-games/6", Engine.openedURL);
+	}
+
+	[Fact]
+	public void TheMenuRegistersTheDeviceWithTheServer ()
+	{
+		int port = freePort();
+		HttpListener server = RegisterServer.Start(port);
+		try
+		{
+			openMenuRegisteringAt(port);
+			Assert.Equal(1, PlayerPrefs.GetInt("isRegisteredOnline"));
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void NothingIsStoredWhenTheRegistrationFails ()
+	{
+		openMenuRegisteringAt(freePort());
+		Assert.False(PlayerPrefs.HasKey("isRegisteredOnline"));
+	}
+
+	static void openMenuRegisteringAt (int port)
+	{
+		Scenes.Load("Menu");
+		component<internetRegisterClass>().addUrl = "http://127.0.0.1:" + port + "/register?";
+		Scenes.Settle();
+	}
+
+	static int freePort ()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
 	}
 
 	/// Loads the Menu on that screen with the button at x, and returns how far its Start moved it.
