@@ -27,8 +27,13 @@ public static class RegisterServer
 		Console.WriteLine("Registration stand-in listening on http://127.0.0.1:" + port + "/");
 		new Thread(() =>
 		{
-			try { while (true) answer(listener.GetContext()); }
-			catch (Exception) when (!listener.IsListening) { }
+			while (true)
+			{
+				HttpListenerContext context;
+				try { context = listener.GetContext(); }
+				catch (Exception) { return; } // stopped: Stop fails the waiting call before IsListening turns false
+				answer(context);
+			}
 		}) { IsBackground = true }.Start();
 		return listener;
 	}
