@@ -19,7 +19,7 @@ public class internetRegisterClass : UnityEngine.MonoBehaviour
 		// key) for the check to match.
 		string finalText = _appName + _deviceUniqueID.ToString() + _deviceModel.ToString() + secretKey;
 		string hash = Md5.Md5Sum(finalText);
-		string registerUrl = addUrl + "appName=" + _appName + "&deviceUniqueIdentifier=" + UnityEngine.WWW.EscapeURL(_deviceUniqueID) + "&deviceModel=" + UnityEngine.WWW.EscapeURL(_deviceModel) + "&hash=" + hash;
+		string registerUrl = addUrl + "appName=" + UnityEngine.WWW.EscapeURL(_appName) + "&deviceUniqueIdentifier=" + UnityEngine.WWW.EscapeURL(_deviceUniqueID) + "&deviceModel=" + UnityEngine.WWW.EscapeURL(_deviceModel) + "&hash=" + hash;
 		UnityEngine.WWW hs_post = null;
 		hs_post = new UnityEngine.WWW(registerUrl);
 		yield return hs_post;

@@ -323,9 +323,9 @@ public class optionController : MonoBehaviour
 	
 	public virtual void  setFullscreenSettings (){
 		if(setFullscreen){
-			// Sets a 1152 by 720 resolution before leaving fullscreen, so the window has that
+			// Sets a windowed 1152 by 720 resolution when leaving fullscreen, so the window has that
 			// size.
-			Screen.SetResolution (1152, 720,true);
+			Screen.SetResolution (1152, 720,false);
 			
 			Screen.fullScreen = false;
 			setFullscreen = false;
