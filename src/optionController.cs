@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using System.Collections;
 
 [System.Serializable]
 public class optionController : MonoBehaviour
@@ -71,21 +70,19 @@ public class optionController : MonoBehaviour
 		// SelectedCursor is stored 1-based, and 0 means nothing is saved yet. A saved value of 3
 		// selects mouseCursorTextures[2] and mouseCursorObjects[2].
 		if( PlayerPrefs.GetInt("SelectedCursor") != 0){
-			int val1 = PlayerPrefs.GetInt("SelectedCursor");
-			cursorFrame.transform.position = mouseCursorObjects[val1-1].transform.position;
-			int cursorZ = 0;
+			int savedCursor = PlayerPrefs.GetInt("SelectedCursor");
+			cursorFrame.transform.position = mouseCursorObjects[savedCursor-1].transform.position;
 			// Only the local z is reset to 0, which keeps the frame on its parent's plane after
 			// copying the world position of the cursor icon.
 			Vector3 localPos = cursorFrame.transform.localPosition;
-			localPos.z = cursorZ;
+			localPos.z = 0;
 			cursorFrame.transform.localPosition = localPos;
-			Cursor.SetCursor(mouseCursorTextures[val1-1], Vector2.zero, CursorMode.Auto);
+			Cursor.SetCursor(mouseCursorTextures[savedCursor-1], Vector2.zero, CursorMode.Auto);
 			
 		}else{
 			cursorFrame.transform.position = mouseCursorObjects[0].transform.position;
-			int cursorZ = 0;
 			Vector3 localPos = cursorFrame.transform.localPosition;
-			localPos.z = cursorZ;
+			localPos.z = 0;
 			cursorFrame.transform.localPosition = localPos;
 			Cursor.SetCursor(mouseCursorTextures[0], Vector2.zero, CursorMode.Auto);
 			// Stores the first cursor as 1, so later runs take the saved branch above.
@@ -200,9 +197,8 @@ public class optionController : MonoBehaviour
 				case "cursor-1":
 					playSfx(tapSfx);
 					cursorFrame.transform.position = mouseCursorObjects[0].transform.position;
-					int cursorZ = 0;
 					Vector3 localPos1 = cursorFrame.transform.localPosition;
-					localPos1.z = cursorZ;
+					localPos1.z = 0;
 					cursorFrame.transform.localPosition = localPos1;
 					Cursor.SetCursor(mouseCursorTextures[0], Vector2.zero, CursorMode.Auto);
 					PlayerPrefs.SetInt("SelectedCursor",1);
@@ -210,9 +206,8 @@ public class optionController : MonoBehaviour
 				case "cursor-2":
 					playSfx(tapSfx);
 					cursorFrame.transform.position = mouseCursorObjects[1].transform.position;
-					int cursorZ2 = 0;
 					Vector3 localPos2 = cursorFrame.transform.localPosition;
-					localPos2.z = cursorZ2;
+					localPos2.z = 0;
 					cursorFrame.transform.localPosition = localPos2;
 					Cursor.SetCursor(mouseCursorTextures[1], Vector2.zero, CursorMode.Auto);
 					PlayerPrefs.SetInt("SelectedCursor",2);
@@ -220,9 +215,8 @@ public class optionController : MonoBehaviour
 				case "cursor-3":
 					playSfx(tapSfx);
 					cursorFrame.transform.position = mouseCursorObjects[2].transform.position;
-					int cursorZ3 = 0;
 					Vector3 localPos3 = cursorFrame.transform.localPosition;
-					localPos3.z = cursorZ3;
+					localPos3.z = 0;
 					cursorFrame.transform.localPosition = localPos3;
 					Cursor.SetCursor(mouseCursorTextures[2], Vector2.zero, CursorMode.Auto);
 					PlayerPrefs.SetInt("SelectedCursor",3);
@@ -230,9 +224,8 @@ public class optionController : MonoBehaviour
 				case "cursor-4":
 					playSfx(tapSfx);
 					cursorFrame.transform.position = mouseCursorObjects[3].transform.position;
-					int cursorZ4 = 0;
 					Vector3 localPos4 = cursorFrame.transform.localPosition;
-					localPos4.z = cursorZ4;
+					localPos4.z = 0;
 					cursorFrame.transform.localPosition = localPos4;
 					Cursor.SetCursor(mouseCursorTextures[3], Vector2.zero, CursorMode.Auto);
 					PlayerPrefs.SetInt("SelectedCursor",4);
@@ -293,9 +286,8 @@ public class optionController : MonoBehaviour
 					
 					// reset cursor settings //
 					cursorFrame.transform.position = mouseCursorObjects[0].transform.position;
-					int cursorZ5 = 0;
 					Vector3 localPos5 = cursorFrame.transform.localPosition;
-					localPos5.z = cursorZ5;
+					localPos5.z = 0;
 					cursorFrame.transform.localPosition = localPos5;
 					Cursor.SetCursor(mouseCursorTextures[0], Vector2.zero, CursorMode.Auto);
 					PlayerPrefs.SetInt("SelectedCursor",1);
@@ -369,8 +361,7 @@ public class optionController : MonoBehaviour
 	/// entries.
 	/// </summary>
 	public virtual void  setActor (GameObject _actor,int _actorIndex, float _step, Material[] _characterMaterials, int _limMin, int _limMax){
-		int charIndex = 0 ;
-		charIndex = ((int)(initialState[_actorIndex] + _step)) ;
+		int charIndex = (int)(initialState[_actorIndex] + _step);
 		if(charIndex > _limMax) charIndex = _limMin;
 		if(charIndex < _limMin) charIndex = _limMax;		
 		initialState[_actorIndex] = charIndex;
@@ -441,9 +432,5 @@ public class optionController : MonoBehaviour
 	
 	public virtual void  createDemoText (){
 		Instantiate(AvailableInFullPrefab, new Vector3(0, 0, -5), transform.rotation) ;
-	}
-	
-	public virtual void Main ()
-	{
 	}
 }
