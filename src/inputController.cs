@@ -1,7 +1,7 @@
 using System;
 
 [Serializable]
-public partial class inputController : UnityEngine.MonoBehaviour
+public class inputController : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.AudioClip tapSfx;
 	public UnityEngine.GameObject[] imageFrames;
@@ -14,7 +14,6 @@ public partial class inputController : UnityEngine.MonoBehaviour
 	public UnityEngine.GameObject AvailableInFullPrefab;
 	private UnityEngine.RaycastHit hitInfo;
 	private UnityEngine.Ray ray;
-	public inputController() {}
 	public virtual void Start()
 	{
 		// Each initialState entry picks one of three looks (0 to 2) for one of the four frames, so
@@ -108,10 +107,9 @@ public partial class inputController : UnityEngine.MonoBehaviour
 
 	public virtual void setActor(UnityEngine.GameObject _actor, int _actorIndex, float _step, UnityEngine.Material[] _characterMaterials)
 	{
-		int actorIndex = 0;
 		// Wraps the look index within 0 to 2: look 2 stepped by +1 gives 3, which becomes 0; look
 		// 0 stepped by -1 gives -1, which becomes 2.
-		actorIndex = (int)(initialState[_actorIndex] + _step);
+		int actorIndex = (int)(initialState[_actorIndex] + _step);
 		if (actorIndex > 2)
 			actorIndex = 0;
 		if (actorIndex < 0)

@@ -3,10 +3,9 @@ using System;
 [Serializable]
 public class internetRegisterClass : UnityEngine.MonoBehaviour
 {
-	private string appName;
+	private string appName = string.Empty;
 	// The registration server's address, which the request's query is appended to.
 	public string addUrl = string.Empty;
-	public internetRegisterClass() {this.appName = string.Empty;}
 	public virtual void Start()
 	{
 		StartCoroutine_Auto(submitData(UnityEngine.SystemInfo.deviceUniqueIdentifier, UnityEngine.SystemInfo.deviceModel, appName));
@@ -17,15 +16,14 @@ public class internetRegisterClass : UnityEngine.MonoBehaviour
 		string secretKey = "YOUR_SECRET_KEY";
 		// The server has to hash the same fields in this same order (app name, device id, model,
 		// key) for the check to match.
-		string finalText = _appName + _deviceUniqueID.ToString() + _deviceModel.ToString() + secretKey;
+		string finalText = _appName + _deviceUniqueID + _deviceModel + secretKey;
 		string hash = Md5.Md5Sum(finalText);
 		string registerUrl = addUrl + "appName=" + UnityEngine.WWW.EscapeURL(_appName) + "&deviceUniqueIdentifier=" + UnityEngine.WWW.EscapeURL(_deviceUniqueID) + "&deviceModel=" + UnityEngine.WWW.EscapeURL(_deviceModel) + "&hash=" + hash;
-		UnityEngine.WWW hs_post = null;
-		hs_post = new UnityEngine.WWW(registerUrl);
-		yield return hs_post;
+		UnityEngine.WWW registerRequest = new UnityEngine.WWW(registerUrl);
+		yield return registerRequest;
 		// On error nothing is stored, so the registered flag stays unset and a later call can try
 		// again.
-		if (!string.IsNullOrEmpty(hs_post.error))
+		if (!string.IsNullOrEmpty(registerRequest.error))
 		{
 			yield break;
 		}

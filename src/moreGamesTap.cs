@@ -7,7 +7,6 @@ public class moreGamesTap : UnityEngine.MonoBehaviour
 	private UnityEngine.Ray ray;
 	// The pages that openWebpage opens for IDs 1 to 6, in the order of tapManager's cases.
 	public string[] webpageUrls;
-	public moreGamesTap() {}
 	public virtual void Update()
 	{
 		tapManager();
