@@ -27,13 +27,13 @@ public class characterMoodController : UnityEngine.MonoBehaviour
 	/// needs at least 11 entries. The six face shows only when _reactToSix is true and diceNumber
 	/// is 6. Any other turn value changes nothing.
 	/// </summary>
-	public virtual void adjustCharacterMoodTexture ( System.Boolean _reactToSix )
+	public virtual void adjustCharacterMoodTexture ( bool _reactToSix )
 	{
 		turns whosTurn = ( ( globalGameController )gameManager.GetComponent ( typeof ( globalGameController ) ) ).whosTurn;
 		if ( whosTurn == turns.PLAYER_1 )
 		{
 			setTurnHelpersOnOff ( 0 );
-			if ( ( globalGameController.diceNumber != 6 ) | ( _reactToSix == false ) )
+			if ( ( globalGameController.diceNumber != 6 ) || !_reactToSix )
 			{
 				renderer.material.mainTexture = moodTextures[ 0 ];
 			} //if
@@ -47,7 +47,7 @@ public class characterMoodController : UnityEngine.MonoBehaviour
 			if ( whosTurn == turns.PLAYER_2 )
 			{
 				setTurnHelpersOnOff ( 1 );
-				if ( ( globalGameController.diceNumber != 6 ) | ( _reactToSix == false ) )
+				if ( ( globalGameController.diceNumber != 6 ) || !_reactToSix )
 				{
 					renderer.material.mainTexture = moodTextures[ 3 ];
 				} //if
@@ -61,7 +61,7 @@ public class characterMoodController : UnityEngine.MonoBehaviour
 				if ( whosTurn == turns.PLAYER_3 )
 				{
 					setTurnHelpersOnOff ( 2 );
-					if ( ( globalGameController.diceNumber != 6 ) | ( _reactToSix == false ) )
+					if ( ( globalGameController.diceNumber != 6 ) || !_reactToSix )
 					{
 						renderer.material.mainTexture = moodTextures[ 6 ];
 					} //if
@@ -75,7 +75,7 @@ public class characterMoodController : UnityEngine.MonoBehaviour
 					if ( whosTurn == turns.PLAYER_4 )
 					{
 						setTurnHelpersOnOff ( 3 );
-						if ( ( globalGameController.diceNumber != 6 ) | ( _reactToSix == false ) )
+						if ( ( globalGameController.diceNumber != 6 ) || !_reactToSix )
 						{
 							renderer.material.mainTexture = moodTextures[ 9 ];
 						} //if
@@ -93,7 +93,7 @@ public class characterMoodController : UnityEngine.MonoBehaviour
 	/// All four are cleared before one is lit, so exactly one helper stays on. _index must be 0 to
 	/// 3.
 	/// </summary>
-	public virtual void setTurnHelpersOnOff ( System.Int32 _index )
+	public virtual void setTurnHelpersOnOff ( int _index )
 	{
 		for ( int i = 0; i < 4; i++ )
 		{

@@ -18,7 +18,7 @@ public class fixButtonPositionOnAllResolutions : MonoBehaviour
 		float currentAspectRatio = currentScreen_x / currentScreen_y;
 		bool isAbove167 = currentAspectRatio > 1.67f;
 		// Ratios above 1.6 up to 1.67 keep the original x.
-		if ( ( currentAspectRatio > 1.6f ) & ( isAbove167 == false ) )
+		if ( ( currentAspectRatio > 1.6f ) && !isAbove167 )
 		{
 			positionFix = 0;
 		} //if
@@ -26,7 +26,7 @@ public class fixButtonPositionOnAllResolutions : MonoBehaviour
 		{
 			bool isAtMost167 = currentAspectRatio <= 1.67f;
 			bool isAbove178 = currentAspectRatio > 1.78f;
-			if ( ( isAtMost167 == false ) & ( isAbove178 == false ) )
+			if ( !isAtMost167 && !isAbove178 )
 			{
 				// Wider screens push away from x = 0. For example, 16:9 ≈ 1.778 gives (1.778 -
 				// 1.67) * 3.4 ≈ 0.37.
@@ -44,7 +44,7 @@ public class fixButtonPositionOnAllResolutions : MonoBehaviour
 			{
 				bool isBelow15 = currentAspectRatio < 1.5f;
 				bool isAbove16 = currentAspectRatio > 1.6f;
-				if ( ( isBelow15 == false ) & ( isAbove16 == false ) )
+				if ( !isBelow15 && !isAbove16 )
 				{
 					// From 1.5 to 1.6 the button is pulled toward x = 0. At 1.5: 0.17 * 4.9 ≈
 					// 0.83.
@@ -63,7 +63,7 @@ public class fixButtonPositionOnAllResolutions : MonoBehaviour
 					bool isBelow12 = currentAspectRatio < 1.2f;
 					bool isAtLeast15 = currentAspectRatio >= 1.5f;
 					// Below 1.2 or above 1.78 the shift stays at 0.
-					if ( ( isBelow12 == false ) & ( isAtLeast15 == false ) )
+					if ( !isBelow12 && !isAtLeast15 )
 					{
 						positionFix = ( 1.67f - currentAspectRatio ) * 5.2f;
 						if ( initialPosition < 0 )
@@ -78,9 +78,8 @@ public class fixButtonPositionOnAllResolutions : MonoBehaviour
 				} //else
 			} //else
 		} //else
-		float f = initialPosition + positionFix;
 		Vector3 v = transform.position;
-		v.x = f;
+		v.x = initialPosition + positionFix;
 		transform.position = v;
 	} //Start()
 } //fixButtonPositionOnAllResolutions
